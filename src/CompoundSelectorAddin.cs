@@ -162,7 +162,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
                 userName = this.ConfigObj.Username;
                 userID = this.ConfigObj.Password;
             }
-            else if (this.ConfigObj.AuthenticationType == AuthenticationType.SSO)
+            else if (this.ConfigObj.AuthenticationType == AuthenticationType.ENotebook)
             {
                 // With single sign-on only the session tag travels with the command, and the
                 // handler passes it to the service as the client GUID. This dereferences the
@@ -199,7 +199,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
             }
             else
             {
-                COWSWebServiceMethodsSoapPort servicewsdl = new COWSWebServiceMethodsSoapPort();
+                COWSWebserviceSoap servicewsdl = new COWSWebserviceSoap();
                 servicewsdl.Url = this.ConfigObj.WsdlPath;
                 string queryStrResult = verbNode.GetAttribute(queryString);
                 string fieldNameValues = "";
@@ -229,7 +229,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
                     string password = this.ConfigObj.Password;
                     results = servicewsdl.Search(queryStrResult, fieldNameValues, userName, password, appServer, tableName, searchType, maxHits);
                 }
-                else if (this.ConfigObj.AuthenticationType == AuthenticationType.SSO)
+                else if (this.ConfigObj.AuthenticationType == AuthenticationType.ENotebook)
                 {
                     string clientGUID = verbNode.GetAttribute("SessionTag");
                     results = servicewsdl.SearchSSO(queryStrResult, fieldNameValues, clientGUID, appServer, tableName, searchType, maxHits);
@@ -303,7 +303,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
         private XmlElement LookUpPrivilege(XmlElement verbNode, XmlDocument resultdoc)
         {
             XmlElement returnNode = resultdoc.CreateElement("privilegeLookUp");
-            COWSWebServiceMethodsSoapPort servicewsdl = new COWSWebServiceMethodsSoapPort();
+            COWSWebserviceSoap servicewsdl = new COWSWebserviceSoap();
             string resultString = string.Empty;
             string appServerName = verbNode.GetAttribute("CoeAppServer");
             servicewsdl.Url = this.ConfigObj.WsdlPath;
@@ -313,7 +313,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
                 string passwordToLookup = verbNode.GetAttribute("CSUserID");
                 resultString = servicewsdl.GetPrivileges(usernameToLookup, passwordToLookup, appServerName);
             }
-            else if (ConfigObj.AuthenticationType == AuthenticationType.SSO)
+            else if (ConfigObj.AuthenticationType == AuthenticationType.ENotebook)
             {
                 string clientGUID = verbNode.GetAttribute("SessionTag");
                 resultString = servicewsdl.GetPrivilegesSSO(clientGUID, appServerName);
@@ -340,7 +340,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
             string sUserName = string.Empty;
             System.Xml.XmlDocument doc1 = new XmlDocument();
 
-            if (this.ConfigObj.AuthenticationType != AuthenticationType.SSO)
+            if (this.ConfigObj.AuthenticationType != AuthenticationType.ENotebook)
             {
                 sUserName = ConfigObj.Username.ToUpper();
                 noPrivilegeString = "This may be because you have used " + sUserName + " who is not a CBOE user";
@@ -480,7 +480,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
                 command.SetAttribute("CSUserName", ConfigObj.Username);
                 command.SetAttribute("CSUserID", ConfigObj.Password);
             }
-            else if (ConfigObj.AuthenticationType == AuthenticationType.SSO)
+            else if (ConfigObj.AuthenticationType == AuthenticationType.ENotebook)
             {
                 command.SetAttribute("SessionTag", Convert.ToString(referenceToAddinCtrl.Connection.Session.Tag));
             }

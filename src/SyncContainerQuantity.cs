@@ -56,7 +56,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
             string barcodelist = string.Empty;
             string wsdlPath = this.ConfigObj.WsdlPath;
 
-            CowsWebService.COWSWebServiceMethodsSoapPort cows = new CowsWebService.COWSWebServiceMethodsSoapPort();
+            CowsWebService.COWSWebserviceSoap cows = new CowsWebService.COWSWebserviceSoap();
             // The service URL comes from the configured wsdlPath; ConfigObj throws when it is
             // missing or empty.
             cows.Url = this.ConfigObj.WsdlPath;

@@ -68,6 +68,57 @@ namespace LanveTec.ENMarket.InventoryIntegration.CowsWebService {
             }
         }
         
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://lanvetec.com/COWSWebservice/Search", RequestNamespace="http://lanvetec.com/COWSWebservice/", ResponseNamespace="http://lanvetec.com/COWSWebservice/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string Search(string queryString, string fieldNameValues, string userName, string password, string appServer, string tableName, string searchType, int maxHits) {
+            object[] results = this.Invoke("Search", new object[] {
+                        queryString,
+                        fieldNameValues,
+                        userName,
+                        password,
+                        appServer,
+                        tableName,
+                        searchType,
+                        maxHits});
+            return ((string)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://lanvetec.com/COWSWebservice/SearchSSO", RequestNamespace="http://lanvetec.com/COWSWebservice/", ResponseNamespace="http://lanvetec.com/COWSWebservice/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string SearchSSO(string queryString, string fieldNameValues, string clientGUID, string appServer, string tableName, string searchType, int maxHits) {
+            object[] results = this.Invoke("SearchSSO", new object[] {
+                        queryString,
+                        fieldNameValues,
+                        clientGUID,
+                        appServer,
+                        tableName,
+                        searchType,
+                        maxHits});
+            return ((string)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://lanvetec.com/COWSWebservice/GetPrivileges", RequestNamespace="http://lanvetec.com/COWSWebservice/", ResponseNamespace="http://lanvetec.com/COWSWebservice/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string GetPrivileges(string userName, string password, string appServer) {
+            object[] results = this.Invoke("GetPrivileges", new object[] {
+                        userName,
+                        password,
+                        appServer});
+            return ((string)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://lanvetec.com/COWSWebservice/GetPrivilegesSSO", RequestNamespace="http://lanvetec.com/COWSWebservice/", ResponseNamespace="http://lanvetec.com/COWSWebservice/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string GetPrivilegesSSO(string clientGUID, string appServer) {
+            object[] results = this.Invoke("GetPrivilegesSSO", new object[] {
+                        clientGUID,
+                        appServer});
+            return ((string)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://lanvetec.com/COWSWebservice/FetchContainerRemainingQuantity", RequestNamespace="http://lanvetec.com/COWSWebservice/", ResponseNamespace="http://lanvetec.com/COWSWebservice/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string FetchContainerRemainingQuantity(string barcodeList) {
+            object[] results = this.Invoke("FetchContainerRemainingQuantity", new object[] {
+                        barcodeList});
+            return ((string)(results[0]));
+        }
+        
         public new void CancelAsync(object userState) {
             base.CancelAsync(userState);
         }

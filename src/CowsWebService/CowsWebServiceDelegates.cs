@@ -98,4 +98,7 @@ namespace LanveTec.ENMarket.InventoryIntegration.CowsWebService
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.33440")]
     public delegate void GetPrivilegesSSOCompletedEventHandler(object sender, GetPrivilegesSSOCompletedEventArgs e);
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.33440")]
+    public delegate void TranslateNames2IDsCompletedEventHandler(object sender, TranslateNames2IDsCompletedEventArgs e);
 }
