@@ -75,7 +75,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
 		/// <summary>
 		/// Returns the setting, or blank when it is not configured.
 		/// </summary>
-		private static T Get<T>(Func<T> read, T blank)
+		internal static T Get<T>(Func<T> read, T blank)
 		{
 			try
 			{

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using LanveTec.ENFramework;
 
 namespace LanveTec.ENMarket.InventoryIntegration
 {
@@ -47,27 +46,12 @@ namespace LanveTec.ENMarket.InventoryIntegration
 		public void Initialize(SyncContainerQuantity addin)
 		{
 			ConfigObj = addin.ConfigObj;
-			wsdlPathTextBox.Text = Get(() => ConfigObj.WsdlPath);
-			containersGridFieldTextBox.Text = Get(() => ConfigObj.ContainersGridField);
-			barcodeTextBox.Text = Get(() => ConfigObj.Barcode);
-			remainingQuantityTextBox.Text = Get(() => ConfigObj.RemainingQuantity);
-			dateLastQuantitySyncedTextBox.Text = Get(() => ConfigObj.DateLastQuantitySynced);
-			selectionTextBox.Text = Get(() => ConfigObj.SelectionProperty);
-		}
-
-		/// <summary>
-		/// Returns the setting, or blank when it is not configured.
-		/// </summary>
-		private static string Get(Func<string> read)
-		{
-			try
-			{
-				return read();
-			}
-			catch (FrameworkException)
-			{
-				return "";
-			}
+			wsdlPathTextBox.Text = CompoundSelectorAddinConfigForm.Get(() => ConfigObj.WsdlPath, "");
+			containersGridFieldTextBox.Text = CompoundSelectorAddinConfigForm.Get(() => ConfigObj.ContainersGridField, "");
+			barcodeTextBox.Text = CompoundSelectorAddinConfigForm.Get(() => ConfigObj.Barcode, "");
+			remainingQuantityTextBox.Text = CompoundSelectorAddinConfigForm.Get(() => ConfigObj.RemainingQuantity, "");
+			dateLastQuantitySyncedTextBox.Text = CompoundSelectorAddinConfigForm.Get(() => ConfigObj.DateLastQuantitySynced, "");
+			selectionTextBox.Text = CompoundSelectorAddinConfigForm.Get(() => ConfigObj.SelectionProperty, "");
 		}
 
 		/// <summary>
