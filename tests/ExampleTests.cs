@@ -71,7 +71,7 @@ namespace LanveTec.ENMarket.InventoryIntegration.Tests
         }
 
         [Fact]
-        public void BlankOrDuplicateBarcodeAbortsAndUnknownOneFailsItsRow()
+        public void BlankDuplicateOrUnknownBarcodesAbortOrFailTheirRows()
         {
             using (MainForm form = Open())
             {
@@ -91,6 +91,11 @@ namespace LanveTec.ENMarket.InventoryIntegration.Tests
                 Assert.Equal(new[] { Caption + "One or more selected container(s)' quantity failed to sync" }, Sync(form, DialogResult.OK));
                 Assert.Equal("12.5 mL", table.Rows[0]["Remaining quantity"]);
                 Assert.Equal("True,C9999,,", string.Join(",", table.Rows[1].ItemArray));
+
+                table.Rows[0]["Barcode"] = "C9998";
+                before = Dump(table);
+                Assert.Equal(new[] { "Sync container quantity aborted: None of the containers C9998,C9999 is known to the inventory" }, Sync(form, DialogResult.OK));
+                Assert.Equal(before, Dump(table));
             }
         }
 

@@ -105,7 +105,7 @@ namespace LanveTec.ENMarket.InventoryIntegration.Tests
         }
 
         [Fact]
-        public void FetchContainerAmountAnswersQuantitiesOrCannotProceed()
+        public void FetchContainerAmountAnswersTheQuantities()
         {
             XmlDocument doc = new XmlDocument();
             doc.LoadXml("<syncContainerQuantityAddin><settings wsdlPath='" + Service.Url + "'/></syncContainerQuantityAddin>");
@@ -113,8 +113,6 @@ namespace LanveTec.ENMarket.InventoryIntegration.Tests
             XmlElement result = SendCommand(addin, "fetchContainerAmount", "BarcodeList", "C1006,C9");
             Assert.Equal("result", result.Name);
             Assert.Equal("2.5 kg|", string.Join("|", result.SelectNodes("containers/container/@remainingQuantityWithUnit").Cast<XmlNode>().Select(n => n.Value)));
-            result = SendCommand(addin, "fetchContainerAmount", "BarcodeList", "C9");
-            Assert.NotEmpty(result.SelectSingleNode("//cannotProceedMessage").InnerText);
         }
 
         [Fact]
