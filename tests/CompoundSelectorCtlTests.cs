@@ -22,11 +22,10 @@ namespace LanveTec.ENMarket.InventoryIntegration.Tests
         /// <summary>Clicks the command as the user, drives the window it opens, returns the message boxes.</summary>
         List<string> Open(Action<Form> drive, string user = "scientist", string password = "secret")
         {
-            var doc = new XmlDocument();
-            doc.LoadXml("<invCompoundAddin><settings coeAppServerName='COE' wsdlPath='" + Service.Url + "' authenticationType='1' username='" + user + "' password='" + password + "' targetGridField='Reagents' maxhits='20'/>"
+            XmlElement config = TestXml.Element("<invCompoundAddin><settings coeAppServerName='COE' wsdlPath='" + Service.Url + "' authenticationType='1' username='" + user + "' password='" + password + "' targetGridField='Reagents' maxhits='20'/>"
                 + "<compoundAttributes><compoundAttribute Key='SUBSTANCE_NAME' Value='Substance' Mapped='True'/><compoundAttribute Key='CAS' Value='CAS' Mapped='False'/></compoundAttributes>"
                 + "<containerAttributes><containerAttribute cnKey='BARCODE' cnValue='Barcode' Mapped='True'/><containerAttribute cnKey='LOCATION_NAME' cnValue='Location'/></containerAttributes></invCompoundAddin>");
-            addin = new CompoundSelectorAddin(new AddinHost("Inventory Search", null, new ENCConnection("scientist", "TICKET-SCIENTIST")), doc.DocumentElement);
+            addin = new CompoundSelectorAddin(new AddinHost("Inventory Search", null, new ENCConnection("scientist", "TICKET-SCIENTIST")), config);
             Section section = new Section();
             section.AddTableField("Reagents", reagents);
             ExceptionDispatchInfo error = null;

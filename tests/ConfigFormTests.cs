@@ -16,15 +16,8 @@ namespace LanveTec.ENMarket.InventoryIntegration.Tests
         const string Sync = "<syncContainerQuantityAddin><settings wsdlPath='a' containersGridField='G' barcode='B' remainingQuantity='Q' dateLastQuantitySynced='D' selection='S' /></syncContainerQuantityAddin>";
         static readonly ENCConnection Connection = new ENCConnection("scientist", "T");
 
-        static XmlElement Xml(string xml)
-        {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(xml);
-            return doc.DocumentElement;
-        }
-
-        static CompoundSelectorAddin CompoundAddin(string xml) => new CompoundSelectorAddin(new AddinHost("Search", null, Connection), Xml(xml));
-        static SyncContainerQuantity SyncAddin(string xml) => new SyncContainerQuantity(new ENCFormTool("Sync", new ENCSectionType(), Connection), Xml(xml));
+        static CompoundSelectorAddin CompoundAddin(string xml) => new CompoundSelectorAddin(new AddinHost("Search", null, Connection), TestXml.Element(xml));
+        static SyncContainerQuantity SyncAddin(string xml) => new SyncContainerQuantity(new ENCFormTool("Sync", new ENCSectionType(), Connection), TestXml.Element(xml));
         static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
         static bool Edit(object addin, Action<Form> fill, string button)
@@ -99,7 +92,7 @@ namespace LanveTec.ENMarket.InventoryIntegration.Tests
         [Fact]
         public void SyncRefusesUnlessFormTool()
         {
-            IENCConfigurableAddin addin = new SyncContainerQuantity(new AddinHost("Sync", null, Connection), Xml(Sync));
+            IENCConfigurableAddin addin = new SyncContainerQuantity(new AddinHost("Sync", null, Connection), TestXml.Element(Sync));
             bool changed = true;
             List<string> messages = Dialogs.Run(() => changed = addin.Properties(), f => Dialogs.Press(f, DialogResult.OK));
             Assert.Equal(new[] { "Error: This add-in can be configured only as a form tool" }, messages);

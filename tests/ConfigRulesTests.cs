@@ -10,25 +10,18 @@ namespace LanveTec.ENMarket.InventoryIntegration.Tests
     /// <summary>The rules of the add-ins' configuration objects.</summary>
     public class ConfigRulesTests
     {
-        static XmlElement Element(string xml)
-        {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(xml);
-            return doc.DocumentElement;
-        }
-
         [Fact]
         public void MissingRequiredSettingsThrow()
         {
-            InvCompoundConfig empty = new InvCompoundConfig(null, Element("<c><settings password='' targetGridField=''/></c>"));
+            InvCompoundConfig empty = new InvCompoundConfig(null, TestXml.Element("<c><settings password='' targetGridField=''/></c>"));
             foreach (Func<object> get in new Func<object>[] { () => empty.CoeAppServerName, () => empty.WsdlPath, () => empty.AuthenticationType, () => empty.Username })
                 Assert.Throws<FrameworkException>(get);
             Assert.Equal("", empty.Password);
             Assert.Equal("", empty.TargetGridFieldName);
-            InvCompoundConfig none = new InvCompoundConfig(null, Element("<c/>"));
+            InvCompoundConfig none = new InvCompoundConfig(null, TestXml.Element("<c/>"));
             Assert.Throws<FrameworkException>(() => none.Password);
             Assert.Throws<FrameworkException>(() => none.TargetGridFieldName);
-            SyncContainerQuantityConfig sync = new SyncContainerQuantityConfig(null, Element("<c><settings wsdlPath=''/></c>"));
+            SyncContainerQuantityConfig sync = new SyncContainerQuantityConfig(null, TestXml.Element("<c><settings wsdlPath=''/></c>"));
             foreach (Func<object> get in new Func<object>[] { () => sync.WsdlPath, () => sync.ContainersGridField, () => sync.Barcode, () => sync.RemainingQuantity, () => sync.DateLastQuantitySynced, () => sync.SelectionProperty })
                 Assert.Throws<FrameworkException>(get);
         }
@@ -38,17 +31,17 @@ namespace LanveTec.ENMarket.InventoryIntegration.Tests
         {
             foreach (string xml in new[] { "<c/>", "<c><settings maxhits='many'/></c>" })
             {
-                InvCompoundConfig config = new InvCompoundConfig(null, Element(xml));
+                InvCompoundConfig config = new InvCompoundConfig(null, TestXml.Element(xml));
                 Assert.Equal(15, config.MaxHits);
                 Assert.Equal("15", ((XmlElement)config.ConfigXml.SelectSingleNode("settings")).GetAttribute("maxhits"));
             }
-            Assert.Equal(40, new InvCompoundConfig(null, Element("<c><settings maxhits='40'/></c>")).MaxHits);
+            Assert.Equal(40, new InvCompoundConfig(null, TestXml.Element("<c><settings maxhits='40'/></c>")).MaxHits);
         }
 
         [Fact]
         public void AttributeMappingsRoundTrip()
         {
-            InvCompoundConfig config = new InvCompoundConfig(null, Element(
+            InvCompoundConfig config = new InvCompoundConfig(null, TestXml.Element(
                 "<c><compoundAttributes><compoundAttribute Key='CAS' Value='CAS No' Mapped='True'/><compoundAttribute Key='CAS' Value='Second'/>" +
                 "<compoundAttribute Key='' Value='No key'/><compoundAttribute Key='NAME' Value=''/><compoundAttribute Key='MW' Value='Weight' Mapped='yes'/></compoundAttributes>" +
                 "<containerAttributes><containerAttribute cnKey='BARCODE' cnValue='Barcode' Mapped='True'/><containerAttribute cnKey='BARCODE' cnValue='Again'/></containerAttributes></c>"));

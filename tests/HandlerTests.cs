@@ -18,9 +18,8 @@ namespace LanveTec.ENMarket.InventoryIntegration.Tests
     {
         internal static CompoundSelectorAddin SearchAddin(string settings)
         {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml("<invCompoundAddin><settings coeAppServerName='COE' wsdlPath='" + Service.Url + "' " + settings + "/></invCompoundAddin>");
-            return new CompoundSelectorAddin(new AddinHost("Inventory Search", null, new ENCConnection("scientist", "TICKET-SCIENTIST")), doc.DocumentElement);
+            XmlElement config = TestXml.Element("<invCompoundAddin><settings coeAppServerName='COE' wsdlPath='" + Service.Url + "' " + settings + "/></invCompoundAddin>");
+            return new CompoundSelectorAddin(new AddinHost("Inventory Search", null, new ENCConnection("scientist", "TICKET-SCIENTIST")), config);
         }
 
         static XmlElement SendCommand(LanveTec.ENStandard.XmlConfigAddin addin, string verb, string attribute, string value)
@@ -68,9 +67,8 @@ namespace LanveTec.ENMarket.InventoryIntegration.Tests
             Environment.CurrentDirectory = dir;
             try
             {
-                XmlDocument doc = new XmlDocument();
-                doc.LoadXml("<invCompoundAddin><settings wsdlPath='results.xml' authenticationType='1' username='scientist'/></invCompoundAddin>");
-                CompoundSelectorAddin addin = new CompoundSelectorAddin(new AddinHost("Inventory Search", null, new ENCConnection("scientist", null)), doc.DocumentElement);
+                XmlElement config = TestXml.Element("<invCompoundAddin><settings wsdlPath='results.xml' authenticationType='1' username='scientist'/></invCompoundAddin>");
+                CompoundSelectorAddin addin = new CompoundSelectorAddin(new AddinHost("Inventory Search", null, new ENCConnection("scientist", null)), config);
                 Assert.Equal("F1", Barcodes(addin.Search("", "DirectSearch")));
             }
             finally
@@ -107,9 +105,8 @@ namespace LanveTec.ENMarket.InventoryIntegration.Tests
         [Fact]
         public void FetchContainerAmountAnswersTheQuantities()
         {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml("<syncContainerQuantityAddin><settings wsdlPath='" + Service.Url + "'/></syncContainerQuantityAddin>");
-            SyncContainerQuantity addin = new SyncContainerQuantity(new ENCFormTool("Sync", new ENCSectionType(), new ENCConnection("scientist", null)), doc.DocumentElement);
+            XmlElement config = TestXml.Element("<syncContainerQuantityAddin><settings wsdlPath='" + Service.Url + "'/></syncContainerQuantityAddin>");
+            SyncContainerQuantity addin = new SyncContainerQuantity(new ENCFormTool("Sync", new ENCSectionType(), new ENCConnection("scientist", null)), config);
             XmlElement result = SendCommand(addin, "fetchContainerAmount", "BarcodeList", "C1006,C9");
             Assert.Equal("result", result.Name);
             Assert.Equal("2.5 kg|", string.Join("|", result.SelectNodes("containers/container/@remainingQuantityWithUnit").Cast<XmlNode>().Select(n => n.Value)));

@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -25,6 +26,17 @@ namespace LanveTec.ENMarket.InventoryIntegration.Tests
         });
 
         public static string Url { get { return url.Value; } }
+    }
+
+    static class TestXml
+    {
+        /// <summary>The document element of the given XML.</summary>
+        public static XmlElement Element(string xml)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(xml);
+            return doc.DocumentElement;
+        }
     }
 
     /// <summary>Answers the modal windows that an action opens, as a user would.</summary>
