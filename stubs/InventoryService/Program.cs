@@ -10,50 +10,76 @@ using System.Xml.Linq;
 
 namespace InventoryService
 {
+    /// <summary>A console program that answers the inventory service's SOAP 1.1 methods on 127.0.0.1.</summary>
     public static class Program
     {
+        /// <summary>The SOAP 1.1 envelope namespace.</summary>
+        private static readonly XNamespace SoapNamespace = "http://schemas.xmlsoap.org/soap/envelope/";
+
+        /// <summary>Starts the service on the port given first, with the data file given second or inventory.xml beside the program.</summary>
         public static void Main(string[] args)
         {
-            Start(int.Parse(args[0]), args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "inventory.xml"));
+            string dataFile = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "inventory.xml");
+            Start(int.Parse(args[0]), dataFile);
             Console.WriteLine("Inventory service stand-in listening on http://127.0.0.1:" + args[0] + "/");
             Thread.Sleep(Timeout.Infinite);
         }
 
+        /// <summary>Loads the data file and answers requests on the port from a background thread.</summary>
         public static HttpListener Start(int port, string dataFile)
         {
-            var inv = new Inventory(XElement.Load(dataFile));
-            var l = new HttpListener();
-            l.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            l.Start();
-            new Thread(() =>
+            Inventory inventory = new Inventory(XElement.Load(dataFile));
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            Thread acceptThread = new Thread(() =>
             {
-                while (l.IsListening)
-                    try { var c = l.GetContext(); ThreadPool.QueueUserWorkItem(_ => Serve(c, inv)); } catch { }
-            }) { IsBackground = true }.Start();
-            return l;
+                while (listener.IsListening)
+                {
+                    try
+                    {
+                        HttpListenerContext context = listener.GetContext();
+                        ThreadPool.QueueUserWorkItem(state => Serve(context, inventory));
+                    }
+                    catch
+                    {
+                    }
+                }
+            });
+            acceptThread.IsBackground = true;
+            acceptThread.Start();
+            return listener;
         }
 
-        static void Serve(HttpListenerContext c, Inventory inv)
+        /// <summary>
+        /// Calls the method named by the first element of the request's SOAP body with that element's
+        /// children as parameters, and writes its result, or a SOAP fault with the error's message.
+        /// </summary>
+        private static void Serve(HttpListenerContext context, Inventory inventory)
         {
-            XNamespace s = "http://schemas.xmlsoap.org/soap/envelope/";
             string body;
             try
             {
-                var m = XElement.Load(c.Request.InputStream).Element(s + "Body").Elements().First();
-                var n = m.Name.LocalName;
-                var r = inv.Call(n, k => m.Elements().Where(e => e.Name.LocalName == k).Select(e => e.Value).FirstOrDefault() ?? "");
-                body = "<" + n + "Response xmlns=\"http://lanvetec.com/COWSWebservice/\"><" + n + "Result>" + SecurityElement.Escape(r) + "</" + n + "Result></" + n + "Response>";
+                XElement method = XElement.Load(context.Request.InputStream).Element(SoapNamespace + "Body").Elements().First();
+                string methodName = method.Name.LocalName;
+                string result = inventory.Call(methodName, parameterName => method.Elements()
+                    .Where(parameter => parameter.Name.LocalName == parameterName)
+                    .Select(parameter => parameter.Value)
+                    .FirstOrDefault() ?? "");
+                body = "<" + methodName + "Response xmlns=\"http://lanvetec.com/COWSWebservice/\">"
+                    + "<" + methodName + "Result>" + SecurityElement.Escape(result) + "</" + methodName + "Result>"
+                    + "</" + methodName + "Response>";
             }
-            catch (Exception e)
+            catch (Exception exception)
             {
-                c.Response.StatusCode = 500;
-                body = "<soap:Fault><faultcode>soap:Client</faultcode><faultstring>" + SecurityElement.Escape(e.Message) + "</faultstring><detail/></soap:Fault>";
+                context.Response.StatusCode = 500;
+                body = "<soap:Fault><faultcode>soap:Client</faultcode><faultstring>" + SecurityElement.Escape(exception.Message) + "</faultstring><detail/></soap:Fault>";
             }
-            var b = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"" + s + "\"><soap:Body>" + body + "</soap:Body></soap:Envelope>");
-            c.Response.ContentType = "text/xml; charset=utf-8";
-            c.Response.ContentLength64 = b.Length;
-            c.Response.OutputStream.Write(b, 0, b.Length);
-            c.Response.Close();
+            byte[] bytes = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"" + SoapNamespace + "\"><soap:Body>" + body + "</soap:Body></soap:Envelope>");
+            context.Response.ContentType = "text/xml; charset=utf-8";
+            context.Response.ContentLength64 = bytes.Length;
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            context.Response.Close();
         }
     }
 }
