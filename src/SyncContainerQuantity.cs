@@ -195,9 +195,9 @@ namespace LanveTec.ENMarket.InventoryIntegration
                     {
                         barcodeVal = kv.Value;
                         rowInd = kv.Key;
-                        // The indexer throws KeyNotFoundException when a sent barcode is missing
-                        // from the reply.
-                        remQty = remQtyDict[barcodeVal];
+                        // A sent barcode missing from the reply leaves remQty null, so its row
+                        // is not updated.
+                        remQtyDict.TryGetValue(barcodeVal, out remQty);
 
                         // An empty quantity leaves that row as it is and does not count as an
                         // update.
@@ -225,9 +225,9 @@ namespace LanveTec.ENMarket.InventoryIntegration
                         }
                     }
 
-                    // Compares against the number of containers in the reply, not the number of
-                    // rows sent.
-                    if (successfulUpdates < remQtyDict.Count)
+                    // Compares against the number of rows sent, so a row missing from the reply
+                    // counts as a failure.
+                    if (successfulUpdates < barcodeDictionary.Count)
                     {
                         ErrorReport.Show(new InvalidOperationException("One or more selected container(s)' quantity failed to sync"), "Sync container quantity", this.Connection);
                         return;

@@ -16,6 +16,7 @@ namespace LanveTec.ENMarket.InventoryIntegration.Tests
     {
         const string Caption = "Sync container quantity: ";
         const string Success = Caption + "Selected container(s)' quantity sync successful";
+        const string Failed = Caption + "One or more selected container(s)' quantity failed to sync";
 
         /// <summary>The window built from a copy of example.xml whose wsdlPath points at the stand-in.</summary>
         static MainForm Open()
@@ -87,8 +88,12 @@ namespace LanveTec.ENMarket.InventoryIntegration.Tests
                 Assert.Equal(new[] { "Sync container quantity aborting: Duplicate container barcode row(s) chosen. Please choose unique container barcode row(s) and try again" }, Sync(form, DialogResult.OK));
                 Assert.Equal(before, Dump(table));
 
+                table.Rows[1]["Barcode"] = " ";
+                Assert.Equal(new[] { Failed }, Sync(form, DialogResult.OK));
+                Assert.Equal("True, ,,", string.Join(",", table.Rows[1].ItemArray));
+
                 table.Rows[1]["Barcode"] = "C9999";
-                Assert.Equal(new[] { Caption + "One or more selected container(s)' quantity failed to sync" }, Sync(form, DialogResult.OK));
+                Assert.Equal(new[] { Failed }, Sync(form, DialogResult.OK));
                 Assert.Equal("12.5 mL", table.Rows[0]["Remaining quantity"]);
                 Assert.Equal("True,C9999,,", string.Join(",", table.Rows[1].ItemArray));
 
