@@ -7,7 +7,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
 {
     class SearchTask
     {
-        public delegate void SeacrhCompleteHandler(XmlElement searchResultsXML);
+        public delegate void SearchCompleteHandler(XmlElement searchResultsXML);
 
         CompoundSelectorAddin mAddin;
         string mQueryString;
@@ -21,7 +21,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
             mSearchType = searchType;
         }
 
-        public event SeacrhCompleteHandler SearchComplete;
+        public event SearchCompleteHandler SearchComplete;
 
         public void Search()
         {
