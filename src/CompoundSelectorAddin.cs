@@ -84,7 +84,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
             XmlDocument doc = new XmlDocument();
             XmlElement command = XmlCommand.AppendCommand(doc, "getValues");
             XmlCommand.AppendObjectNode(this, command);
-            ((ENCConnection)(object)Connection).DoCommands(doc);
+            ((ENCConnection)Connection).DoCommands(doc);
         }
 
         protected override string NodeName
@@ -154,13 +154,13 @@ namespace LanveTec.ENMarket.InventoryIntegration
         {
             XmlDocument doc = new XmlDocument();
             string userName = string.Empty;
-            string userID = string.Empty;
+            string password = string.Empty;
             XmlElement command = XmlCommand.AppendCommand(doc, searchCmd);
             command.SetAttribute("SEARCHTYPE", searchMode);
             if (this.ConfigObj.AuthenticationType == AuthenticationType.Specified)
             {
                 userName = this.ConfigObj.Username;
-                userID = this.ConfigObj.Password;
+                password = this.ConfigObj.Password;
             }
             else if (this.ConfigObj.AuthenticationType == AuthenticationType.ENotebook)
             {
@@ -174,11 +174,11 @@ namespace LanveTec.ENMarket.InventoryIntegration
                 // Credentials are prefixed to the caller's query, so the caller's text must begin
                 // with "&" to keep the pairs apart. A hit-list name lookup sends the query as
                 // given, without any credentials.
-                querystringParam = "CSUserName=" + userName + "&CSUserID=" + userID + querystringParam;
+                querystringParam = "CSUserName=" + userName + "&CSUserID=" + password + querystringParam;
             }
             command.SetAttribute(queryString, querystringParam);
             XmlCommand.AppendObjectNode(this, command);
-            return ((ENCConnection)(object)Connection).DoCommands(doc);
+            return ((ENCConnection)Connection).DoCommands(doc);
         }
 
         private XmlElement XmlSearch(XmlElement verbNode, XmlDocument resultDoc)
@@ -290,7 +290,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
         XmlElement GetSupplierValues(XmlElement verbNode, XmlDocument resultDoc)
         {
             XmlElement returnNode = resultDoc.CreateElement(verbNode.Name);
-            DataConnection containerDB = ((ENSConnection)(object)Connection).DataConnection;
+            DataConnection containerDB = ((ENSConnection)Connection).DataConnection;
             // The scalar result is discarded, so the returned element is always empty.
             containerDB.ExecuteScalar("select lpad(person_id,3,0) || ' : ' || first_name || ' ' || last_name from cs_security.people");
             return returnNode;
@@ -338,7 +338,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
             string noPrivilegeString = string.Empty;
             string message = string.Empty;
             string sUserName = string.Empty;
-            System.Xml.XmlDocument doc1 = new XmlDocument();
+            XmlDocument privilegeDoc = new XmlDocument();
 
             if (this.ConfigObj.AuthenticationType != AuthenticationType.ENotebook)
             {
@@ -351,10 +351,10 @@ namespace LanveTec.ENMarket.InventoryIntegration
                 sUserName = GetLoggedInUserName();
             }
 
-            message = GetUserPrivileges(ref doc1);
+            message = GetUserPrivileges(ref privilegeDoc);
             // An empty document means GetUserPrivileges did not load XML, and its return string
             // names the reason. These string markers must stay in step with GetUserPrivileges.
-            if (doc1.ChildNodes.Count == 0)
+            if (privilegeDoc.ChildNodes.Count == 0)
             {
                 if (message.Equals("WSDLOrHostmissing"))
                 {
@@ -379,18 +379,17 @@ namespace LanveTec.ENMarket.InventoryIntegration
                     returnMessageOnErrorOrUnPrivileged = "Sorry, an error occurred performing the search: " + message;
                 return false;
             }
-            XPathNodeIterator iter1 = doc1.CreateNavigator().Select("ERRORS/ERROR");
+            XPathNodeIterator errorIterator = privilegeDoc.CreateNavigator().Select("ERRORS/ERROR");
 
-            if (iter1 != null && iter1.Count > 0)
+            if (errorIterator != null && errorIterator.Count > 0)
             {
                 string errorMessage = "";
-                errorMessage = string.Empty;
-                XmlNodeList errorNodeList = doc1.SelectNodes("ERRORS/ERROR");
+                XmlNodeList errorNodeList = privilegeDoc.SelectNodes("ERRORS/ERROR");
                 if (errorNodeList != null)
                 {
-                    for (int count1 = 0; count1 <= errorNodeList.Count - 1; count1++)
+                    for (int index = 0; index <= errorNodeList.Count - 1; index++)
                     {
-                        errorMessage += errorNodeList[count1].InnerText + Environment.NewLine;
+                        errorMessage += errorNodeList[index].InnerText + Environment.NewLine;
                     }
                 }
                 // A rejected logon is reported with the same hint about the user as the invalid
@@ -407,8 +406,8 @@ namespace LanveTec.ENMarket.InventoryIntegration
             string optionString = string.Empty;
             // The XPath matches INV_BROWSE_ALL anywhere in the document whose text equals 1. A
             // value such as "true" does not count as the privilege.
-            XmlNodeList n3 = doc1.SelectNodes("//INV_BROWSE_ALL[.=1]");
-            if (n3 == null || n3.Count <= 0)
+            XmlNodeList browseAllNodes = privilegeDoc.SelectNodes("//INV_BROWSE_ALL[.=1]");
+            if (browseAllNodes == null || browseAllNodes.Count <= 0)
             {
                 optionString += "Search";
             }
@@ -487,7 +486,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
             command.SetAttribute("CoeAppServer", ConfigObj.CoeAppServerName);
             command.SetAttribute("WSDL", ConfigObj.WsdlPath);
             XmlCommand.AppendObjectNode(this, command);
-            return ((ENCConnection)(object)Connection).DoCommands(doc);
+            return ((ENCConnection)Connection).DoCommands(doc);
         }
 
         void IENCommand.Clicked(object sender, ToolClickedEventArgs e)
