@@ -53,8 +53,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
         private XmlElement callWebMethod(XmlElement verbNode, XmlDocument resultDoc)
         {
             XmlElement resultNode = resultDoc.CreateElement("result");
-            string barcodelist = string.Empty;
-            string wsdlPath = this.ConfigObj.WsdlPath;
+            string remainingQuantityXml = string.Empty;
 
             CowsWebService.COWSWebserviceSoap cows = new CowsWebService.COWSWebserviceSoap();
             // The service URL comes from the configured wsdlPath; ConfigObj throws when it is
@@ -62,12 +61,12 @@ namespace LanveTec.ENMarket.InventoryIntegration
             cows.Url = this.ConfigObj.WsdlPath;
 
             string barcodeListString = verbNode.GetAttribute(barcodeList);
-            barcodelist = cows.FetchContainerRemainingQuantity(barcodeListString);
+            remainingQuantityXml = cows.FetchContainerRemainingQuantity(barcodeListString);
 
             XmlDocument barcodeData = new XmlDocument();
             // LoadXml throws if the service returns text that is not well-formed XML, and nothing
             // here catches it.
-            barcodeData.LoadXml(barcodelist);
+            barcodeData.LoadXml(remainingQuantityXml);
             resultNode.AppendChild(resultNode.OwnerDocument.ImportNode(barcodeData.DocumentElement, true));
 
             return resultNode;
@@ -79,7 +78,6 @@ namespace LanveTec.ENMarket.InventoryIntegration
         /// </summary>
         private void populateBarcodeDictionary(TableSectionCell tabSectCell, TableProperty barcodeProperty, List<int> selectedRowIndices)
         {
-            TableRow tabRow;
             TableCell tabCell;
             string barcode;
             foreach (int rowIndex in selectedRowIndices)
@@ -88,8 +86,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
                 // each selected index scans every row.
                 foreach (TableRow row in tabSectCell.Rows)
                 {
-                    tabRow = row;
-                    if (tabRow.Index == rowIndex && tabRow.TableCells.TryGetValue(barcodeProperty, out tabCell))
+                    if (row.Index == rowIndex && row.TableCells.TryGetValue(barcodeProperty, out tabCell))
                     {
                         if (tabCell.Value != null && !string.IsNullOrEmpty(tabCell.Value.ToString()))
                         {
@@ -171,10 +168,10 @@ namespace LanveTec.ENMarket.InventoryIntegration
                 Dictionary<string, string> remQtyDict = new Dictionary<string, string>();
                 if (contList != null && contList.Count > 0)
                 {
-                    foreach (XmlNode cont in contList)
+                    foreach (XmlElement cont in contList)
                     {
                         // Dictionary.Add throws if the reply lists the same barcode twice.
-                        remQtyDict.Add(((XmlElement)cont).GetAttribute("barcode"), ((XmlElement)cont).GetAttribute("remainingQuantityWithUnit"));
+                        remQtyDict.Add(cont.GetAttribute("barcode"), cont.GetAttribute("remainingQuantityWithUnit"));
                     }
                 }
                 if (remQtyDict.Count == 0)
@@ -189,7 +186,6 @@ namespace LanveTec.ENMarket.InventoryIntegration
                     string barcodeVal;
                     int rowInd;
                     string remQty;
-                    TableRow tabRow;
                     TableCell remQtyCell, dateCell;
                     foreach (KeyValuePair<int, string> kv in barcodeDictionary)
                     {
@@ -205,11 +201,10 @@ namespace LanveTec.ENMarket.InventoryIntegration
                         {
                             foreach (TableRow row in tabSectCell.Rows)
                             {
-                                tabRow = row;
-                                if (tabRow.Index == rowInd)
+                                if (row.Index == rowInd)
                                 {
-                                    remQtyCell = tabRow.TableCells[remainingQtyProperty];
-                                    dateCell = tabRow.TableCells[lastSyncedDateProperty];
+                                    remQtyCell = row.TableCells[remainingQtyProperty];
+                                    dateCell = row.TableCells[lastSyncedDateProperty];
                                     if (remQtyCell != null && dateCell != null)
                                     {
                                         remQtyCell.SetCellValue(remQty, true);
