@@ -63,7 +63,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
 			coeAppServerNameTextBox.Text = Get(() => ConfigObj.CoeAppServerName, "");
 			wsdlPathTextBox.Text = Get(() => ConfigObj.WsdlPath, "");
 			int authentication = Get(() => (int)ConfigObj.AuthenticationType, -1);
-			authenticationComboBox.SelectedIndex = authentication == 0 || authentication == 1 ? authentication : -1;
+			authenticationComboBox.SelectedIndex = authentication == (int)AuthenticationType.ENotebook || authentication == (int)AuthenticationType.Specified ? authentication : -1;
 			usernameTextBox.Text = Get(() => ConfigObj.Username, "");
 			passwordTextBox.Text = Get(() => ConfigObj.Password, "");
 			targetGridFieldTextBox.Text = Get(() => ConfigObj.TargetGridFieldName, "");

@@ -299,7 +299,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
                 }
 
                 compounds = (XmlElement)configXml.AppendChild(configXml.OwnerDocument.CreateElement(compoundAttributesNode));
-                Dictionary<string, AttributeMapping> attributes = (Dictionary<string, AttributeMapping>)value;
+                Dictionary<string, AttributeMapping> attributes = value;
                 foreach (string key in attributes.Keys)
                 {
                     // Entries with an empty key or a null mapping are skipped. The mapping's
@@ -364,7 +364,7 @@ namespace LanveTec.ENMarket.InventoryIntegration
                 }
 
                 container = (XmlElement)configXml.AppendChild(configXml.OwnerDocument.CreateElement(containerAttributesNode));
-                Dictionary<string, AttributeMapping> attributes = (Dictionary<string, AttributeMapping>)value;
+                Dictionary<string, AttributeMapping> attributes = value;
                 foreach (string key in attributes.Keys)
                 {
                     if (!String.IsNullOrEmpty(key) && attributes[key] != null)
